@@ -1,0 +1,12 @@
+namespace GooglePlayGames.BasicApi
+{
+	/// <summary>
+	/// Starts at 1, so a zero default is not a named member.
+	/// </summary>
+	public enum LeaderboardTimeSpan
+	{
+		Daily = 1,
+		Weekly,
+		AllTime
+	}
+}

@@ -1,0 +1,132 @@
+using UnityEngine;
+
+/// <summary>
+/// Editor helper that puts a preview copy of each positioner's object under that positioner.
+/// </summary>
+[ExecuteInEditMode]
+public class InstantiateGOBJ : MonoBehaviour
+{
+    /// <summary>
+    /// The fields are static, so the most recently enabled instance decides which positioners the
+    /// static methods use.
+    /// </summary>
+    private static ObjectPositioner[] t;
+    public static PoolManager poolManager;
+    public static GameManager gameManager;
+    static string objName;
+
+    public void OnEnable()
+    {
+        t = transform.GetComponentsInChildren<ObjectPositioner>();
+        poolManager = PoolManager.GetInstance();
+        gameManager = GameManager.GetInstance();
+        objName = gameObject.name;
+    }
+
+    public static void DeleteOBJ()
+    {
+        // Assumes each positioner has at least one child; child 0 is the object added by
+        // GOInstantiate.
+        for (int i = 0; i < t.Length; i++)
+        {
+            // You have to use DestroyImmediate, not Destroy
+            DestroyImmediate(t[i].transform.GetChild(0).gameObject);
+        }
+    }
+
+    public static void GOInstantiate()
+    {
+        GameObject o = null;
+
+        for (int i = 0; i < t.Length; i++)
+        {
+            // The object type is picked for the current difficulty level, and the first prefab of
+            // that type is always used.
+            switch (t[i].objectType[gameManager.difficultyLevel])
+            {
+                case PoolObjectType.LittleRock:
+                    o = Instantiate(poolManager.littleRockPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.MediumRock:
+                    o = Instantiate(poolManager.mediumRockPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.BigRock:
+                    o = Instantiate(poolManager.bigRockPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Diamond:
+                    o = Instantiate(poolManager.diamondPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Coin:
+                    o = Instantiate(poolManager.coinPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Trunk:
+                    o = Instantiate(poolManager.trunkPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.RotatingTrunk:
+                    o = Instantiate(poolManager.rotatingTrunkPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Magnet:
+                    o = Instantiate(poolManager.magnetPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Ramp:
+                    o = Instantiate(poolManager.rampPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Invincibility:
+                    o = Instantiate(poolManager.invincibilityPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Ark:
+                    o = Instantiate(poolManager.arkPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.BonusArk:
+                    o = Instantiate(poolManager.bonusArkPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Shark:
+                    o = Instantiate(poolManager.sharkPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.DangerSign:
+                    o = Instantiate(poolManager.dangerSignPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.SpeedUp:
+                    o = Instantiate(poolManager.speedUpPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.SlowDown:
+                    o = Instantiate(poolManager.slowDownPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Vortex:
+                    o = Instantiate(poolManager.vortexPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Mine:
+                    o = Instantiate(poolManager.minePrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Pillar:
+                    o = Instantiate(poolManager.pillarPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Barrel:
+                    o = Instantiate(poolManager.barrelPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.MovingTrunk:
+                    o = Instantiate(poolManager.movingTrunkPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Lotus:
+                    o = Instantiate(poolManager.flowerLotusPrefabs[0]) as GameObject;
+                    break;
+                case PoolObjectType.Bamboo:
+                    o = Instantiate(poolManager.bambooPrefabs[0]) as GameObject;
+                    break;
+                default:
+                    // Types with no case get an empty placeholder so the parenting steps below
+                    // still run.
+                    o = new GameObject();
+                    break;
+            }
+
+            o.transform.parent = t[i].transform;
+            // The name is prefixed with the holder's name so previews can be traced back to their
+            // layout.
+            o.name = objName + "_" + o.name;
+            o.transform.localPosition = Vector3.zero;
+            o.transform.localRotation = Quaternion.identity;
+            o.transform.localScale = new Vector3(1f, 1f, 1f);
+        }
+    }
+}
