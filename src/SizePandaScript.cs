@@ -47,7 +47,7 @@ public class SizePandaScript : MonoBehaviour {
     public void IncreaseSize() {
 
         // Returns to the room or wakes the panda before showing the grow-up screen.
-        if (SwitchRoomScript.currRooms != SwitchRoomScript.rooms.room && !PandaSleepScript.sleep) {
+        if (SwitchRoomScript.currRooms != SwitchRoomScript.rooms.room0 && !PandaSleepScript.sleep) {
             switchRoom.ChangeRoom(0);
         } else if (PandaSleepScript.sleep) {
             pandaSleep.WakeUp();

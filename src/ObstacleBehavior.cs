@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A destroyable obstacle does not kill the player.
+/// </summary>
+public class ObstacleBehavior : MonoBehaviour
+{
+    public bool destroyable;
+}
