@@ -124,6 +124,8 @@ namespace UnityEngine
 					Tell(a, "OnTriggerExit", b);
 					Tell(b, "OnTriggerExit", a);
 				}
+			// An object deactivated meanwhile leaves its pairs, so it meets anew when it comes back.
+			now.RemoveWhere(p => !p.Item1.gameObject.activeInHierarchy || !p.Item2.gameObject.activeInHierarchy);
 			touching = now;
 		}
 
