@@ -219,7 +219,7 @@ namespace UnityEngine
 			Guard(() => m.Invoke(mb, m.GetParameters().Length == args.Length ? args : null));
 		}
 
-		public static void Guard(Action action)
+		internal static void Guard(Action action)
 		{
 			try { action(); }
 			catch (Exception e)

@@ -185,7 +185,7 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition => pointer;
 		public static int touchCount => touching ? 1 : 0;
-		public static Touch GetTouch(int index) => new Touch { position = pointer };
+		public static Touch GetTouch(int index) => new Touch { position = new Vector2(pointer.x, pointer.y) };
 		public static bool GetButton(string name) => held;
 		public static bool GetButtonDown(string name) => down;
 		public static bool GetButtonUp(string name) => up;

@@ -21,11 +21,7 @@ public abstract class GameTest : IDisposable
 
 	protected readonly string prefs = Path.GetTempFileName();
 
-	protected GameTest()
-	{
-		File.Delete(prefs);
-		foreach (var (field, value) in launchStatics) field.SetValue(null, value);
-	}
+	protected GameTest() => File.Delete(prefs);
 
 	public void Dispose() => File.Delete(prefs);
 
