@@ -33,6 +33,16 @@ public abstract class GameTest : IDisposable
 		Engine.Frame();
 	}
 
+	/// <summary>Starts Home on a save that has finished the tutorial and holds the values given.</summary>
+	protected void StartSaved(params (string key, int value)[] saved)
+	{
+		Start("Home");
+		PlayerPrefs.SetInt("tutorialDP", 1);
+		foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+		Engine.Frame();
+		Start("Home");
+	}
+
 	/// <summary>A user's command, as typed into the host; it must be carried out.</summary>
 	protected void Do(string command) => Assert.Null(Program.Command(command.Split(' ')));
 

@@ -6,12 +6,7 @@ public class LevelTests : GameTest
 {
 	ExperienceScript StartAtLevel(int level, bool doubleGold = false)
 	{
-		Start("Home");
-		PlayerPrefs.SetInt("tutorialDP", 1);
-		PlayerPrefs.SetInt("levelPanda", level);
-		PlayerPrefs.SetInt("double_gold", doubleGold ? 1 : 0);
-		Engine.Frame();
-		Start("Home");
+		StartSaved(("levelPanda", level), ("double_gold", doubleGold ? 1 : 0));
 		return Find<ExperienceScript>("Experience");
 	}
 

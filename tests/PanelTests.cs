@@ -5,19 +5,10 @@ using Xunit;
 
 public class PanelTests : GameTest
 {
-	void StartAfterTutorial(int notif = 1)
-	{
-		Start("Home");
-		PlayerPrefs.SetInt("tutorialDP", 1);
-		PlayerPrefs.SetInt("notif", notif);
-		Engine.Frame();
-		Start("Home");
-	}
-
 	[Fact]
 	public void GoldCountsUpAfterAGainAndDropsAtOnceOnASpend()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		Do("key E");
 		Assert.Equal(50, Find<GameSettingsScript>("GameSettings").MyGold);
 		Assert.Equal("0", Find<Text>("GoldBackground").text);
@@ -35,7 +26,7 @@ public class PanelTests : GameTest
 	[Fact]
 	public void JoystickOpensTheMiniGamesPanelWhoseButtonLoadsTheRaft()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		PlayerPrefs.SetInt("double_gold", 1);
 		Assert.Equal("consoleAnim", Find<Animator>("Level_Joystick").ToString());
 		Do("tap Level_Joystick");
@@ -56,7 +47,7 @@ public class PanelTests : GameTest
 	[Fact]
 	public void JoystickIsIgnoredWhileAPanelIsOpen()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		Find<TiredScript>("Tired").ShowPanel();
 		Assert.True(Find("TiredPanel").activeSelf);
 		Do("tap Level_Joystick");
@@ -87,14 +78,14 @@ public class PanelTests : GameTest
 	[Fact]
 	public void RemindersOffSchedulesNothing()
 	{
-		StartAfterTutorial(notif: 0);
+		StartSaved(("notif", 0));
 		Assert.DoesNotContain(Engine.log, l => l.StartsWith("notification"));
 	}
 
 	[Fact]
 	public void SoundEffectsAreMutedBySoundEffectZeroButLoopsStillStop()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		var sounds = SoundsScript.GetInstance();
 		sounds.PlayLong(0);
 		PlayerPrefs.SetInt("soundEffect", 0);

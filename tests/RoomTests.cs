@@ -3,14 +3,6 @@ using Xunit;
 
 public class RoomTests : GameTest
 {
-	void StartAfterTutorial()
-	{
-		Start("Home");
-		PlayerPrefs.SetInt("tutorialDP", 1);
-		Engine.Frame();
-		Start("Home");
-	}
-
 	/// <summary>Presses on one object, moves onto another and holds there.</summary>
 	static void Hold(string from, string onto, float seconds)
 	{
@@ -26,7 +18,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void LanternPutsThePandaToSleepAndASecondTapWakesIt()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		Do("click BedroomButton");
 		float rest = Find<PandaStatsScript>("Panda").mySleep;
 
@@ -48,7 +40,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void BedroomIsDarkOnReturnWhileThePandaSleeps()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		Do("click BedroomButton");
 		Do("tap Lantern_on");
 		Do("click LivingButton");
@@ -64,7 +56,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void BedroomTapsAreIgnoredWhileARoomPanelIsOpen()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		Do("click BedroomButton");
 		SwitchRoomScript.panelOpen = true;
 		Do("tap Lantern_on");
@@ -74,7 +66,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void SoapCleansUpTo5100ThenTheShowerIsHighlighted()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		Do("click BathroomButton");
 		var stats = Find<PandaStatsScript>("Panda");
 		stats.myClean = 0;
@@ -90,7 +82,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void ShowerThenTowelShinesOnceAtCleanNineThousand()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		Do("click BathroomButton");
 		var stats = Find<PandaStatsScript>("Panda");
 		stats.myClean = 8000;
@@ -116,7 +108,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void BathIgnoresInputWhileThePandaSleeps()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		PandaSleepScript.sleep = true;
 		Do("click BathroomButton");
 		Do("tap liana_shower");
@@ -126,7 +118,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void KitchenShowsFoodInOrderAndTheEatenOneIsReplaced()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		var stock = Find<FoodStockScript>("FoodStock");
 		stock.MyCandy = 1;
 		stock.MyDragonFruit = 0;
@@ -145,7 +137,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void KitchenShowsNothingWithAnEmptyStock()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		var stock = Find<FoodStockScript>("FoodStock");
 		stock.MyCandy = stock.MyDragonFruit = stock.MyCarrot = stock.MyLollipop = stock.MyBanana = 0;
 		stock.MyRice = stock.MyBambouCake = stock.MyFruitDish = stock.MyIceCream = 0;
@@ -158,7 +150,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void FoodShownAndNotEatenGoesBackToTheStockOnUnload()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		Do("click KitchenButton");
 		Assert.Equal(2, Find<FoodStockScript>("FoodStock").MyCandy);
 		Find<ReloadLevel>("LevelLoader").Reload();
@@ -169,7 +161,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void PandaLooksAtATouchOnItsPlaneAndResetsOnRelease()
 	{
-		StartAfterTutorial();
+		StartSaved();
 		var head = Find("Head").transform;
 		var rest = head.rotation;
 		Engine.Press(900, 1200, true);

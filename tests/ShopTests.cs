@@ -6,13 +6,7 @@ public class ShopTests : GameTest
 {
 	GameSettingsScript OpenShop(int level = 1, int gold = 0, int gems = 0)
 	{
-		Start("Home");
-		PlayerPrefs.SetInt("tutorialDP", 1);
-		PlayerPrefs.SetInt("levelPanda", level);
-		PlayerPrefs.SetInt("gold", gold);
-		PlayerPrefs.SetInt("diamond", gems);
-		Engine.Frame();
-		Start("Home");
+		StartSaved(("levelPanda", level), ("gold", gold), ("diamond", gems));
 		Do("click MarketButton");
 		Do("click Heads");
 		return Find<GameSettingsScript>("GameSettings");

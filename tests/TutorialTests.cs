@@ -52,10 +52,7 @@ public class TutorialTests : GameTest
 	[Fact]
 	public void SecondStartSkipsTheTutorial()
 	{
-		Start("Home");
-		PlayerPrefs.SetInt("tutorialDP", 1);
-		Engine.Frame();
-		Start("Home");
+		StartSaved();
 
 		Assert.False(TutorialScript.isActive);
 		Assert.False(Find("Box").activeSelf);
