@@ -141,7 +141,7 @@ public static class Program
 			Put(path, g.activeInHierarchy ? "shown" : "hidden");
 			Put(path + " at", g.transform.localPosition);
 			if (!g.activeInHierarchy) continue;
-			foreach (var c in g.GetComponentsInChildren<Component>().Where(c => c.gameObject == g))
+			foreach (var c in g.GetComponents<Component>())
 			{
 				switch (c)
 				{
