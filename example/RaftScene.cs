@@ -24,14 +24,13 @@ static class RaftScene
 		return Engine.Prefab(g);
 	}
 
-	/// <summary>An inactive sequence with its start marker and positioners that name a type for each of
-	/// three difficulty levels.</summary>
+	/// <summary>An inactive sequence, its start marked by its own trigger box so that the Deactivator
+	/// returns it whole to the pool, and positioners that name a type for each of three difficulty levels.</summary>
 	static GameObject Sequence(string name, params (float x, float z, PoolObjectType[] types)[] places)
 	{
-		var g = Make(name, active: false);
+		var g = Make(name, active: false, tag: "BeginDetector").Box(4, 1, 0.2f, true);
 		g.Add<CountObjectByType>();
 		g.Add<InstantiateGOBJ>();
-		Make("BeginDetector", g.transform, tag: "BeginDetector").Box(4, 1, 0.2f, true);
 		foreach (var (x, z, types) in places) Make("Positioner", g.transform, new Vector3(x, 0, z)).Add<ObjectPositioner>().objectType = types;
 		return Engine.Prefab(g);
 	}

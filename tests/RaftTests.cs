@@ -276,15 +276,20 @@ public class RaftTests : GameTest
 	}
 
 	[Fact]
-	public void DeactivatorReturnsPassedObjectsToThePool()
+	public void DeactivatorReturnsPassedSequencesToThePoolSoTheyArePlacedAgain()
 	{
 		StartRaft();
+		string Placed() => string.Join(" ", Engine.SceneObjects.Where(g => g.activeSelf && g.tag == "Bonus").Select(g => g.name).OrderBy(n => n));
 		Do("click Spawn");
-		var marker = Find("Pickups").transform.GetChild(0).gameObject;
-		Assert.True(marker.activeSelf);
-		Engine.Run(6.5f);
-		Assert.False(marker.activeSelf);
-		Assert.DoesNotContain(Engine.SceneObjects, g => g.activeSelf && g.tag == "Bonus");
+		var sequence = Find("Pickups");
+		string first = Placed();
+		Engine.Run(8);
+		Assert.False(sequence.activeSelf);
+		Assert.Equal("", Placed());
+		Do("click Spawn");
+		Assert.True(sequence.activeSelf);
+		Assert.Equal(first, Placed());
+		Assert.NotEqual("", first);
 	}
 
 	[Fact]
