@@ -222,6 +222,7 @@ static class HomeScene
 		colors.Slider = experience.sliderExperience;
 		colors.fillImage = Ui("Fill", bar.transform).Add<Image>();
 		colors.fillColor = new[] { new Color(0, 1, 0), new Color(1, 1, 0), new Color(1, 0.5f, 0), new Color(1, 0, 0) };
+		experience.sliderExperience.onValueChanged.AddListener(v => colors.ChangeColor());
 		experience.textLevel = Label("LevelText", canvas);
 		experience.map = Ui("Map", canvas, false);
 		experience.map.Add<MapAnimScript>().anim = experience.map.Add<Animator>();

@@ -46,7 +46,18 @@ namespace UnityEngine.UI
 	public class Slider : Behaviour
 	{
 		float current;
-		public float value { get => current; set => current = Mathf.Clamp(value, 0, 1); }
+		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+		public float value
+		{
+			get => current;
+			set
+			{
+				float v = Mathf.Clamp(value, 0, 1);
+				if (v == current) return;
+				current = v;
+				onValueChanged.Invoke(v);
+			}
+		}
 	}
 
 	public class Button : Behaviour

@@ -6,16 +6,15 @@ using Xunit;
 public class SmallScriptTests : GameTest
 {
 	[Theory]
-	[InlineData(0.9f, 0, 0, 3)]
-	[InlineData(0.75f, 1, 1, 2)]
-	[InlineData(0.5f, 2, 3, 1)]
-	[InlineData(0.2f, 3, 2, 0)]
-	public void BarColoursFollowTheirBands(float value, int change, int fishRob, int lifeFish)
+	[InlineData(68, 0, 0, 3)]
+	[InlineData(56, 1, 1, 2)]
+	[InlineData(37, 2, 3, 1)]
+	[InlineData(15, 3, 2, 0)]
+	public void BarColoursFollowTheirBands(int experience, int change, int fishRob, int lifeFish)
 	{
-		Start("Home");
+		StartSaved(("levelPanda", 2), ("currExp", experience));
 		var bar = Find<ColorValueScript>("ExperienceBar");
-		bar.Slider.value = value;
-		bar.ChangeColor();
+		Assert.Equal(experience / 75f, bar.Slider.value);
 		Assert.Equal(bar.fillColor[change], bar.fillImage.color);
 		bar.ChangeColorFishRob();
 		Assert.Equal(bar.fillColor[fishRob], bar.fillImage.color);
