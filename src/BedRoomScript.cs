@@ -116,8 +116,8 @@ public class BedRoomScript : MonoBehaviour {
 				if(TutorialScript.isActive)
 					tutorial.ValidSleep();
 
+				lightScene = !lightScene;
 			}
-			lightScene = !lightScene;
 		}
 		
 	}

@@ -91,6 +91,7 @@ public class ParticularSequenceSpawner : MonoBehaviour {
                 levels.options.Add(myData);
             }
         }
+        levels.value = 0;
     }
 
     public void SpawnLevel() {

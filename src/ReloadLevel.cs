@@ -10,7 +10,7 @@ public class ReloadLevel : MonoBehaviour
 	}
 
 	public void NextLevel(){
-		SceneManager.LoadScene (SceneManager.GetActiveScene().buildIndex + 1 > SceneManager.sceneCount + 1 ? 0 : SceneManager.GetActiveScene().buildIndex+1);
+		SceneManager.LoadScene (SceneManager.GetActiveScene().buildIndex + 1 >= SceneManager.sceneCountInBuildSettings ? 0 : SceneManager.GetActiveScene().buildIndex+1);
 	}
 
 	/// <summary>

@@ -16,12 +16,12 @@ public class Stitcher
 
     var skinnedMeshRendererList = sourceClothing.GetComponentsInChildren<SkinnedMeshRenderer>();
     // Only an empty child with the source's name and local transform is created. The meshes are
-    // added below.
+    // added below, each on its own child, as an object holds only one renderer.
     var stitchedClothing = AddChild(sourceClothing, targetAvatar.transform);     
 
     foreach (var skinnedMeshRenderer in skinnedMeshRendererList)
     {
-      var stitchedClothingSkinnedMeshRenderer = AddSkinnedMeshRenderer(skinnedMeshRenderer, stitchedClothing);
+      var stitchedClothingSkinnedMeshRenderer = AddSkinnedMeshRenderer(skinnedMeshRenderer, AddChild(skinnedMeshRenderer.gameObject, stitchedClothing.transform));
       stitchedClothingSkinnedMeshRenderer.bones = TranslateTransforms(skinnedMeshRenderer.bones, transformCatalog);
     }
 

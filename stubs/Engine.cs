@@ -338,7 +338,7 @@ namespace UnityEngine.SceneManagement
 	/// of the frame.</summary>
 	public static class SceneManager
 	{
-		public static int sceneCount => 1;
+		public static int sceneCountInBuildSettings => Engine.scenes.Count;
 		public static Scene GetActiveScene() => Engine.activeScene;
 		public static void LoadScene(int index) => Engine.RequestScene(index);
 		public static void LoadScene(string name) => Engine.RequestScene(Engine.scenes.FindIndex(s => s.name == name));

@@ -79,6 +79,11 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type t)
 		{
+			if (typeof(Renderer).IsAssignableFrom(t) && GetComponent<Renderer>() != null)
+			{
+				Engine.Print($"Can't add {t.Name} to {name}: it already holds a renderer");
+				return null;
+			}
 			var c = Attach((Component)Activator.CreateInstance(t, true));
 			if (c is MonoBehaviour mb && activeInHierarchy) Engine.Wake(mb);
 			return c;

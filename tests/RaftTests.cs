@@ -34,8 +34,10 @@ public class RaftTests : GameTest
 		StartRaft();
 		Assert.Equal(2, PoolManager.GetInstance().GetListSequences(0).Count);
 		Assert.Equal("0 1", string.Join(" ", Find<Dropdown>("Levels").options.Select(o => o.text)));
+		Do("set Levels 1");
 		Do("set Types 1");
 		Assert.Equal("0", string.Join(" ", Find<Dropdown>("Levels").options.Select(o => o.text)));
+		Assert.Equal(0, Find<Dropdown>("Levels").value);
 		Assert.False(Find<Dropdown>("Difficulties").enabled);
 		Do("set Types 0");
 		Do("set Difficulties 1");

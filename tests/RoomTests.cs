@@ -21,6 +21,12 @@ public class RoomTests : GameTest
 		StartSaved();
 		Do("click BedroomButton");
 		float rest = Find<PandaStatsScript>("Panda").mySleep;
+		var poster = new GameObject("Poster") { layer = 10 };
+		poster.transform.SetParent(Find("Bedroom").transform);
+		poster.transform.localPosition = new Vector3(0, 1.8f, -8.6f);
+		poster.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
+		Do("tap Poster");
+		Assert.True(Find<BedRoomScript>("Bedroom").lightScene);
 
 		Do("tap Lantern_on");
 		Assert.True(PandaSleepScript.sleep);

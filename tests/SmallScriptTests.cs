@@ -88,6 +88,9 @@ public class SmallScriptTests : GameTest
 		Find<ReloadLevel>("LevelLoader").NextLevel();
 		Engine.Frame();
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+		Find<ReloadLevel>("LevelLoader").NextLevel();
+		Engine.Frame();
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 	}
 
 	[Fact]
@@ -103,12 +106,16 @@ public class SmallScriptTests : GameTest
 		skin.transform.parent = clothing.transform;
 		skin.bones = new[] { sourceHip.transform, new GameObject("tail").transform };
 		skin.sharedMesh = new Mesh();
+		var sleeve = new GameObject("sleeve").AddComponent<SkinnedMeshRenderer>();
+		sleeve.transform.parent = clothing.transform;
+		sleeve.bones = new[] { sourceHip.transform };
 
 		var stitched = new Stitcher().Stitch(clothing, avatar);
 
 		Assert.Equal(avatar.transform, stitched.transform.parent);
-		var renderer = stitched.GetComponent<SkinnedMeshRenderer>();
-		Assert.Equal(new[] { hip.transform, null }, renderer.bones);
-		Assert.Same(skin.sharedMesh, renderer.sharedMesh);
+		var renderers = stitched.GetComponentsInChildren<SkinnedMeshRenderer>();
+		Assert.Equal(new[] { hip.transform, null }, renderers[0].bones);
+		Assert.Same(skin.sharedMesh, renderers[0].sharedMesh);
+		Assert.Equal(new[] { hip.transform }, renderers[1].bones);
 	}
 }
