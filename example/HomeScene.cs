@@ -214,6 +214,7 @@ static class HomeScene
 		market.diamondSkins = new[] { false, false, false, true, false, false, false, true, false };
 		market.lockHeads = new[] { 1, 3, 2, 5, 8, 10 };
 		market.lockTorses = market.lockPants = market.lockShoes = new[] { 1, 2, 4, 3, 6, 9, 12 };
+		market.lockSkins = new[] { 0, 2, 4, 3, 6, 8, 10, 5, 12 };
 
 		var experience = Make("Experience").Add<ExperienceScript>();
 		var bar = Ui("ExperienceBar", canvas);

@@ -25,6 +25,11 @@ public class ForwardMovement : MonoBehaviour
         transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + speed * Time.deltaTime);
     }
 
+    void OnDestroy()
+    {
+        gameManager.SpeedChanged -= SpeedChanged;
+    }
+
     public void SpeedChanged(object sender, SpeedChangedEventArgs e)
     {
         speed = e.newSpeed;

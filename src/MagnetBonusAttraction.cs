@@ -75,6 +75,11 @@ public class MagnetBonusAttraction : MonoBehaviour
         attractionSpeed = gameManager.GetGameSpeed() + 6;
     }
 
+    void OnDestroy()
+    {
+        gameManager.SpeedChanged -= SpeedChanged;
+    }
+
     public void SpeedChanged(object sender, SpeedChangedEventArgs e)
     {
         // Only raises the speed, and only when the new game speed passes the current attraction

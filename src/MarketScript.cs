@@ -199,8 +199,7 @@ public class MarketScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Required level for the current item. Skins have no lock array and return 0, so they are
-	/// never level-locked.
+	/// Required level for the current item.
 	/// </summary>
 	public int
 		CheckAvailability ()
@@ -213,6 +212,8 @@ public class MarketScript : MonoBehaviour
 			return lockPants [pos];
 		} else if (pandaCloth.currStuff == PandaClothScript.stuff.shoes) {
 			return lockShoes [pos];
+		} else if (pandaCloth.currStuff == PandaClothScript.stuff.skins) {
+			return lockSkins [pos];
 		}
 
 		return 0;
