@@ -8,11 +8,11 @@ using System.Collections.Generic;
 public class CountObjectByType : MonoBehaviour
 {
     public Dictionary<string, int>[] objName;
-    private ObjectPositioner[] t;
+    private ObjectPositioner[] positioners;
 
     public void OnEnable()
     {
-        t = gameObject.GetComponentsInChildren<ObjectPositioner>();
+        positioners = gameObject.GetComponentsInChildren<ObjectPositioner>();
     }
 
     public Dictionary<string, int> GetAllObject(int level)
@@ -26,10 +26,10 @@ public class CountObjectByType : MonoBehaviour
             generatedObject.Add(((PoolObjectType)i).ToString(), 0);
         }
 
-        for (int i = 0; i < t.Length; i++)
+        for (int i = 0; i < positioners.Length; i++)
         {
             // A type whose value is 27 or higher has no seeded key, so this increment would throw.
-            generatedObject[t[i].objectType[level].ToString()] += 1;
+            generatedObject[positioners[i].objectType[level].ToString()] += 1;
         }
 
         return generatedObject;

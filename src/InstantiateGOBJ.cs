@@ -10,14 +10,14 @@ public class InstantiateGOBJ : MonoBehaviour
     /// The fields are static, so the most recently enabled instance decides which positioners the
     /// static methods use.
     /// </summary>
-    private static ObjectPositioner[] t;
+    private static ObjectPositioner[] positioners;
     public static PoolManager poolManager;
     public static GameManager gameManager;
     static string objName;
 
     public void OnEnable()
     {
-        t = transform.GetComponentsInChildren<ObjectPositioner>();
+        positioners = transform.GetComponentsInChildren<ObjectPositioner>();
         poolManager = PoolManager.GetInstance();
         gameManager = GameManager.GetInstance();
         objName = gameObject.name;
@@ -27,10 +27,10 @@ public class InstantiateGOBJ : MonoBehaviour
     {
         // Assumes each positioner has at least one child; child 0 is the object added by
         // GOInstantiate.
-        for (int i = 0; i < t.Length; i++)
+        for (int i = 0; i < positioners.Length; i++)
         {
             // You have to use DestroyImmediate, not Destroy
-            DestroyImmediate(t[i].transform.GetChild(0).gameObject);
+            DestroyImmediate(positioners[i].transform.GetChild(0).gameObject);
         }
     }
 
@@ -38,11 +38,11 @@ public class InstantiateGOBJ : MonoBehaviour
     {
         GameObject o = null;
 
-        for (int i = 0; i < t.Length; i++)
+        for (int i = 0; i < positioners.Length; i++)
         {
             // The object type is picked for the current difficulty level, and the first prefab of
             // that type is always used.
-            switch (t[i].objectType[gameManager.difficultyLevel])
+            switch (positioners[i].objectType[gameManager.difficultyLevel])
             {
                 case PoolObjectType.LittleRock:
                     o = Instantiate(poolManager.littleRockPrefabs[0]) as GameObject;
@@ -120,7 +120,7 @@ public class InstantiateGOBJ : MonoBehaviour
                     break;
             }
 
-            o.transform.parent = t[i].transform;
+            o.transform.parent = positioners[i].transform;
             // The name is prefixed with the holder's name so previews can be traced back to their
             // layout.
             o.name = objName + "_" + o.name;

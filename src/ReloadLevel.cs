@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class ReloadLevel : MonoBehaviour
 {
-	bool t;
+	bool paused;
 
 	public void Reload(){
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
@@ -17,8 +17,8 @@ public class ReloadLevel : MonoBehaviour
 	/// Each call flips pause. A timeScale of 0 stops deltaTime-driven motion.
 	/// </summary>
 	public void PauseGame(){
-		t = !t;
-		Time.timeScale = t ? 0 : 1;
+		paused = !paused;
+		Time.timeScale = paused ? 0 : 1;
 	}
 
 	public void LoadLevel(string name)

@@ -7,6 +7,6 @@ namespace Com.Google.Android.Gms.Common.Api
 	/// R must be a Result, so every callback can read getStatus.
 	/// </summary>
 	public interface ResultCallback<R> where R : Result {
-		void onResult (R arg_Result_1);
+		void onResult (R result);
 	}
 }
