@@ -27,7 +27,7 @@ public class PlayerManager : MonoBehaviour
     private AnimationManager animationManager;
     private ForwardMovement forwardMovement;
     private AfterDeathBehavior afterDeathBehavior;
-    private Transform animalTransform;
+    private Transform raftTransform;
     private Rigidbody characterRigidbody;
 
 
@@ -75,7 +75,7 @@ public class PlayerManager : MonoBehaviour
         firstDeath = true;
         speedBeforeJump = -1.0f;
 
-        animalTransform = transform;
+        raftTransform = transform;
     }
 
     void FixedUpdate()
@@ -98,8 +98,8 @@ public class PlayerManager : MonoBehaviour
     private void MoveRaft()
     {
 
-        Vector3 raftPosition = animalTransform.position;
-        Quaternion raftRotation = animalTransform.rotation;
+        Vector3 raftPosition = raftTransform.position;
+        Quaternion raftRotation = raftTransform.rotation;
 
         // Mouvement du radeau
         if (!isDead && canControl && Input.touchCount > 0)
@@ -136,7 +136,7 @@ public class PlayerManager : MonoBehaviour
 
 
                 // On déplace le radeau
-                animalTransform.position = new Vector3(finalPosition, raftPosition.y, mainCamera.transform.position.z + 4.65f);
+                raftTransform.position = new Vector3(finalPosition, raftPosition.y, mainCamera.transform.position.z + 4.65f);
             }
             else
             {
@@ -147,7 +147,7 @@ public class PlayerManager : MonoBehaviour
             float lookAtTouch = raftToTouchDistance * 50f;
             lookAtTouch = Mathf.Clamp(lookAtTouch, -30f, 30f);
             Quaternion finalOrientation = Quaternion.Euler(0, 0, lookAtTouch);
-            animalTransform.rotation = Quaternion.Slerp(raftRotation, finalOrientation, Time.deltaTime * (isJumping ? 4f : 10f));
+            raftTransform.rotation = Quaternion.Slerp(raftRotation, finalOrientation, Time.deltaTime * (isJumping ? 4f : 10f));
 
             // Animations
             if (!animationManager.GetBool("isSwingingLeft") && raftToTouchDistance > 0.002f)
@@ -171,7 +171,7 @@ public class PlayerManager : MonoBehaviour
         // Sur la noyade, on fait tourner le radeau
         else if (isDrowning)
         {
-            animalTransform.Rotate(new Vector3(0, 6, 0));
+            raftTransform.Rotate(new Vector3(0, 6, 0));
         }
         // Si avant la mort il a été poussé d'un côté, on replace le radeau        
         else if (!canControl)
@@ -181,7 +181,7 @@ public class PlayerManager : MonoBehaviour
                 characterRigidbody.velocity = Vector3.zero;
                 if (!blockedOnLeft && !blockedOnRight)
                 {
-                    animalTransform.position = new Vector3(raftPosition.x <= -1.9f ? -1.9f : 1.9f, raftPosition.y, raftPosition.z);
+                    raftTransform.position = new Vector3(raftPosition.x <= -1.9f ? -1.9f : 1.9f, raftPosition.y, raftPosition.z);
                 }
                 canControl = true;
             }
@@ -197,7 +197,7 @@ public class PlayerManager : MonoBehaviour
                 raftRotation = Quaternion.Slerp(raftRotation, Quaternion.identity, Time.deltaTime * (isJumping ? 2f : 8f));
                 if (raftRotation.z > -0.01f && raftRotation.z < 0.01f && raftRotation.x > -0.01f && raftRotation.x < 0.01f)
                 {
-                    animalTransform.rotation = Quaternion.Euler(0f, 0f, 0f);
+                    raftTransform.rotation = Quaternion.Euler(0f, 0f, 0f);
 
                     // Rotation du singe
                     animationManager.PlayIdle();
@@ -205,7 +205,7 @@ public class PlayerManager : MonoBehaviour
                 }
                 else
                 {
-                    animalTransform.rotation = raftRotation;
+                    raftTransform.rotation = raftRotation;
                 }
             }
         }
@@ -213,26 +213,26 @@ public class PlayerManager : MonoBehaviour
 
     private void ManageRaftAscension()
     {
-        Vector3 position = animalTransform.position;
-        Quaternion rotation = animalTransform.rotation;
+        Vector3 position = raftTransform.position;
+        Quaternion rotation = raftTransform.rotation;
 
         // This edits the quaternion parts directly without normalizing, so the tilt per step is
         // not a fixed angle; it runs every physics step while ascending.
-        animalTransform.rotation = new Quaternion(rotation.x - 0.03f, rotation.y, rotation.z, rotation.w);
-        animalTransform.position = new Vector3(position.x, position.y + 0.1f, position.z);
+        raftTransform.rotation = new Quaternion(rotation.x - 0.03f, rotation.y, rotation.z, rotation.w);
+        raftTransform.position = new Vector3(position.x, position.y + 0.1f, position.z);
     }
 
     private void ManageRaftJump()
     {
-        Quaternion rotation = animalTransform.rotation;
+        Quaternion rotation = raftTransform.rotation;
         // With zero vertical velocity neither branch runs, so the tilt is held.
         if (characterRigidbody.velocity.y > 0) // Phase de montée
         {
-            animalTransform.rotation = new Quaternion(rotation.x - 0.005f, rotation.y, rotation.z, rotation.w);
+            raftTransform.rotation = new Quaternion(rotation.x - 0.005f, rotation.y, rotation.z, rotation.w);
         }
         else if (characterRigidbody.velocity.y < 0) // Phase de chute
         {
-            animalTransform.rotation = new Quaternion(rotation.x + 0.01f, rotation.y, rotation.z, rotation.w);
+            raftTransform.rotation = new Quaternion(rotation.x + 0.01f, rotation.y, rotation.z, rotation.w);
             // The first downward step turns a jump into a fall, so the fall animation and sound
             // play only once.
             if (!isFalling)
@@ -246,11 +246,11 @@ public class PlayerManager : MonoBehaviour
 
         // -0.38 is the water level used here and in the death position. Clamping there ends the
         // jump even if the raft went below it within one step.
-        if (animalTransform.position.y <= -0.38f)
+        if (raftTransform.position.y <= -0.38f)
         {
-            transform.position = new Vector3(animalTransform.position.x, -0.38f, animalTransform.position.z);
+            transform.position = new Vector3(raftTransform.position.x, -0.38f, raftTransform.position.z);
             StopJump();
-            fallingParticles.transform.position = new Vector3(animalTransform.position.x, -0.38f, animalTransform.position.z + 0.5f);
+            fallingParticles.transform.position = new Vector3(raftTransform.position.x, -0.38f, raftTransform.position.z + 0.5f);
             fallingParticles.Play();
         }
     }
@@ -376,7 +376,7 @@ public class PlayerManager : MonoBehaviour
             foamParticles.Stop();
             // The revive position is put back on the water line rather than where the body ended
             // up.
-            deathPosition = new Vector3(animalTransform.position.x, -0.38f, animalTransform.position.z);
+            deathPosition = new Vector3(raftTransform.position.x, -0.38f, raftTransform.position.z);
         }
     }
 
@@ -403,14 +403,14 @@ public class PlayerManager : MonoBehaviour
         soundManager.PlayRevive();
 
 
-        animalTransform.position = deathPosition;
+        raftTransform.position = deathPosition;
 
         // The monkey is re-attached because the after-death behavior may have moved it elsewhere.
-        monkey.transform.SetParent(animalTransform);
+        monkey.transform.SetParent(raftTransform);
         monkey.transform.localPosition = monkeyOriginalPosition;
 
 
-        animalTransform.rotation = Quaternion.identity;
+        raftTransform.rotation = Quaternion.identity;
 
 
         animationManager.RevivePlayer();

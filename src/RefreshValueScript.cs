@@ -7,7 +7,7 @@ public class RefreshValueScript : MonoBehaviour {
     public bool gold;
     public bool diamond;
 
-    private Text gold_text;
+    private Text valueText;
     private GameSettingsScript settings;
     /// <summary>
     /// -1 means no value has been read yet.
@@ -25,7 +25,7 @@ public class RefreshValueScript : MonoBehaviour {
 
     private void Awake() {
         settings = GameObject.Find("GameSettings").GetComponent<GameSettingsScript>();
-        gold_text = GetComponent<Text>();
+        valueText = GetComponent<Text>();
         sounds = SoundsScript.GetInstance();
     }
 
@@ -47,7 +47,7 @@ public class RefreshValueScript : MonoBehaviour {
             // Lerp clamps t at 1, so tmpValue reaches newValue and ends the animation. With
             // speedSlider 1, a change from 100 to 200 takes 1 s.
             tmpValue = (int)Mathf.Lerp(currValue, newValue, animationTime);
-            gold_text.text = tmpValue + "";
+            valueText.text = tmpValue + "";
 
             if (tmpValue == newValue) {
                 currValue = newValue;
@@ -72,17 +72,17 @@ public class RefreshValueScript : MonoBehaviour {
         // A new change first finishes any running animation by jumping to the previous target.
         if (newValue != -1) {
             currValue = newValue;
-            gold_text.text = currValue + "";
+            valueText.text = currValue + "";
         }
 
         // Get value
-        if (gold_text) newValue = settings.GetValue(value);
+        if (valueText) newValue = settings.GetValue(value);
 
         // A decrease shows at once, with no sound. An increase plays a sound and counts up after
         // 0.55 s. The first call plays no sound and starts at once.
         if (newValue < currValue && newValue != -1) {
             currValue = newValue;
-            gold_text.text = currValue + "";
+            valueText.text = currValue + "";
         } else if(!startGame) sounds.PlaySound(78, 0.07f);
 
         animationTime = 0;
