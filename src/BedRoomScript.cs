@@ -79,7 +79,7 @@ public class BedRoomScript : MonoBehaviour {
 		{
 			string name = hit.transform.name;
 			
-			print(string.Empty+name);
+			print(name);
 			
 			if(name == "Lantern_on" || name =="Lantern_off" || name == "bed")
 			{

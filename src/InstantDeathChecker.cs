@@ -26,7 +26,7 @@ public class InstantDeathChecker : MonoBehaviour
         {
             ObstacleBehavior obstacleBehavior = other.GetComponentInParent<ObstacleBehavior>();
 
-            if (obstacleBehavior != null && !obstacleBehavior.destroyable && !playerManager.IsPlayerInvincible() && !playerManager.IsPlayerDead() && !obstacleBehavior.destroyable)
+            if (obstacleBehavior != null && !obstacleBehavior.destroyable && !playerManager.IsPlayerInvincible() && !playerManager.IsPlayerDead())
             {
                 soundManager.PlayHitSound();
                 cameraShake.StartShaking();

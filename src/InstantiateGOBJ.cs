@@ -45,73 +45,73 @@ public class InstantiateGOBJ : MonoBehaviour
             switch (positioners[i].objectType[gameManager.difficultyLevel])
             {
                 case PoolObjectType.LittleRock:
-                    o = Instantiate(poolManager.littleRockPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.littleRockPrefabs[0]);
                     break;
                 case PoolObjectType.MediumRock:
-                    o = Instantiate(poolManager.mediumRockPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.mediumRockPrefabs[0]);
                     break;
                 case PoolObjectType.BigRock:
-                    o = Instantiate(poolManager.bigRockPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.bigRockPrefabs[0]);
                     break;
                 case PoolObjectType.Diamond:
-                    o = Instantiate(poolManager.diamondPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.diamondPrefabs[0]);
                     break;
                 case PoolObjectType.Coin:
-                    o = Instantiate(poolManager.coinPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.coinPrefabs[0]);
                     break;
                 case PoolObjectType.Trunk:
-                    o = Instantiate(poolManager.trunkPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.trunkPrefabs[0]);
                     break;
                 case PoolObjectType.RotatingTrunk:
-                    o = Instantiate(poolManager.rotatingTrunkPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.rotatingTrunkPrefabs[0]);
                     break;
                 case PoolObjectType.Magnet:
-                    o = Instantiate(poolManager.magnetPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.magnetPrefabs[0]);
                     break;
                 case PoolObjectType.Ramp:
-                    o = Instantiate(poolManager.rampPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.rampPrefabs[0]);
                     break;
                 case PoolObjectType.Invincibility:
-                    o = Instantiate(poolManager.invincibilityPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.invincibilityPrefabs[0]);
                     break;
                 case PoolObjectType.Ark:
-                    o = Instantiate(poolManager.arkPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.arkPrefabs[0]);
                     break;
                 case PoolObjectType.BonusArk:
-                    o = Instantiate(poolManager.bonusArkPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.bonusArkPrefabs[0]);
                     break;
                 case PoolObjectType.Shark:
-                    o = Instantiate(poolManager.sharkPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.sharkPrefabs[0]);
                     break;
                 case PoolObjectType.DangerSign:
-                    o = Instantiate(poolManager.dangerSignPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.dangerSignPrefabs[0]);
                     break;
                 case PoolObjectType.SpeedUp:
-                    o = Instantiate(poolManager.speedUpPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.speedUpPrefabs[0]);
                     break;
                 case PoolObjectType.SlowDown:
-                    o = Instantiate(poolManager.slowDownPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.slowDownPrefabs[0]);
                     break;
                 case PoolObjectType.Vortex:
-                    o = Instantiate(poolManager.vortexPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.vortexPrefabs[0]);
                     break;
                 case PoolObjectType.Mine:
-                    o = Instantiate(poolManager.minePrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.minePrefabs[0]);
                     break;
                 case PoolObjectType.Pillar:
-                    o = Instantiate(poolManager.pillarPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.pillarPrefabs[0]);
                     break;
                 case PoolObjectType.Barrel:
-                    o = Instantiate(poolManager.barrelPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.barrelPrefabs[0]);
                     break;
                 case PoolObjectType.MovingTrunk:
-                    o = Instantiate(poolManager.movingTrunkPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.movingTrunkPrefabs[0]);
                     break;
                 case PoolObjectType.Lotus:
-                    o = Instantiate(poolManager.flowerLotusPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.flowerLotusPrefabs[0]);
                     break;
                 case PoolObjectType.Bamboo:
-                    o = Instantiate(poolManager.bambooPrefabs[0]) as GameObject;
+                    o = Instantiate(poolManager.bambooPrefabs[0]);
                     break;
                 default:
                     // Types with no case get an empty placeholder so the parenting steps below

@@ -12,8 +12,6 @@ public class LookAtTouchScript : MonoBehaviour
 		private void
 				Awake ()
 		{
-				lookAt = new LookAtScript[3];
-				// Replaces the array made on the line above, so its size of 3 has no effect.
 				lookAt = GameObject.Find ("Panda").GetComponentsInChildren<LookAtScript> ();
 		}
 

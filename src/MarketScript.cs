@@ -177,23 +177,23 @@ public class MarketScript : MonoBehaviour
 
 		if (pandaCloth.currStuff == PandaClothScript.stuff.head) {
 			nameItem.text = nameHeads [pos];
-			priceItem.text = LanguageScript.get_string (54) + " " + priceHeads [pos] + "";
+			priceItem.text = LanguageScript.get_string (54) + " " + priceHeads [pos];
 			lastPrice = priceHeads [pos];
 		} else if (pandaCloth.currStuff == PandaClothScript.stuff.torse) {
 			nameItem.text = nameTorses [pos];
-			priceItem.text = LanguageScript.get_string (54) + " " + priceTorse [pos] + "";
+			priceItem.text = LanguageScript.get_string (54) + " " + priceTorse [pos];
 			lastPrice = priceTorse [pos];
 		} else if (pandaCloth.currStuff == PandaClothScript.stuff.pants) {
 			nameItem.text = namePants [pos];
-			priceItem.text = LanguageScript.get_string (54) + " " + pricePants [pos] + "";
+			priceItem.text = LanguageScript.get_string (54) + " " + pricePants [pos];
 			lastPrice = pricePants [pos];
 		} else if (pandaCloth.currStuff == PandaClothScript.stuff.shoes) {
 			nameItem.text = nameShoes [pos];
-			priceItem.text = LanguageScript.get_string (54) + " " + priceShoes [pos] + "";
+			priceItem.text = LanguageScript.get_string (54) + " " + priceShoes [pos];
 			lastPrice = priceShoes [pos];
 		} else if (pandaCloth.currStuff == PandaClothScript.stuff.skins) {
 			nameItem.text = nameSkins [pos];
-			priceItem.text = LanguageScript.get_string (54) + " " + priceSkins [pos] + "";
+			priceItem.text = LanguageScript.get_string (54) + " " + priceSkins [pos];
 			lastPrice = priceSkins [pos];
 		}
 	}

@@ -53,35 +53,35 @@ public class NotificationsScript : MonoBehaviour
 		CancelAllNotifications ();
 
 		// Delay in seconds: 21600 is 6 hours, and 86400 is one day.
-		AndroidNotificationConfiguration config0 = new AndroidNotificationConfiguration (21600, "Daily Panda", ""+content,""+content) {
+		AndroidNotificationConfiguration config0 = new AndroidNotificationConfiguration (21600, "Daily Panda", content,content) {
 			smallIcon = "small_icon",
 			largeIcon = "large_icon"
 		};
 		notificationID_day0 = EtceteraAndroid.scheduleNotification (config0);
 		PlayerPrefs.SetInt("notificationID_day0",notificationID_day0);
 
-		AndroidNotificationConfiguration config1 = new AndroidNotificationConfiguration (86400, "Daily Panda", ""+content,""+content) {
+		AndroidNotificationConfiguration config1 = new AndroidNotificationConfiguration (86400, "Daily Panda", content,content) {
 			smallIcon = "small_icon",
 			largeIcon = "large_icon"
 		};
 		notificationID_day1 = EtceteraAndroid.scheduleNotification (config1);
 		PlayerPrefs.SetInt("notificationID_day1",notificationID_day1);
 
-		AndroidNotificationConfiguration config3 = new AndroidNotificationConfiguration (3*86400, "Daily Panda", ""+content,""+content) {
+		AndroidNotificationConfiguration config3 = new AndroidNotificationConfiguration (3*86400, "Daily Panda", content,content) {
 			smallIcon = "small_icon",
 			largeIcon = "large_icon"
 		};
 		notificationID_day3 = EtceteraAndroid.scheduleNotification (config3);
 		PlayerPrefs.SetInt("notificationID_day3",notificationID_day3);
 
-		AndroidNotificationConfiguration config7 = new AndroidNotificationConfiguration (7*86400, "Daily Panda", ""+content,""+content) {
+		AndroidNotificationConfiguration config7 = new AndroidNotificationConfiguration (7*86400, "Daily Panda", content,content) {
 			smallIcon = "small_icon",
 			largeIcon = "large_icon"
 		};
 		notificationID_day7 = EtceteraAndroid.scheduleNotification (config7);
 		PlayerPrefs.SetInt("notificationID_day7",notificationID_day7);
 
-		AndroidNotificationConfiguration config21 = new AndroidNotificationConfiguration (21*86400, "Daily Panda", ""+content,""+content) {
+		AndroidNotificationConfiguration config21 = new AndroidNotificationConfiguration (21*86400, "Daily Panda", content,content) {
 			smallIcon = "small_icon",
 			largeIcon = "large_icon"
 		};

@@ -97,7 +97,6 @@ public class ParticularSequenceSpawner : MonoBehaviour {
     public void SpawnLevel() {
         int level = levels.value;
         int difficultyLevel = difficulties.value;
-        int type = types.value;
 
         // Clears the flag and sets the difficulty from the dropdown. This also happens for bonus
         // and hardcore, where the dropdown is disabled.

@@ -70,7 +70,7 @@ public class PlayerManager : MonoBehaviour
         raftRevivalManager = RaftRevivalManager.GetInstance();
         forwardMovement = GetComponent<ForwardMovement>();
         afterDeathBehavior = GetComponentInChildren<AfterDeathBehavior>();
-        monkeyOriginalPosition = new Vector3(monkey.transform.localPosition.x, monkey.transform.localPosition.y, monkey.transform.localPosition.z);
+        monkeyOriginalPosition = monkey.transform.localPosition;
         canControl = true;
         firstDeath = true;
         speedBeforeJump = -1.0f;
@@ -197,7 +197,7 @@ public class PlayerManager : MonoBehaviour
                 raftRotation = Quaternion.Slerp(raftRotation, Quaternion.identity, Time.deltaTime * (isJumping ? 2f : 8f));
                 if (raftRotation.z > -0.01f && raftRotation.z < 0.01f && raftRotation.x > -0.01f && raftRotation.x < 0.01f)
                 {
-                    raftTransform.rotation = Quaternion.Euler(0f, 0f, 0f);
+                    raftTransform.rotation = Quaternion.identity;
 
                     // Rotation du singe
                     animationManager.PlayIdle();

@@ -109,7 +109,6 @@ public class ShowerScript : MonoBehaviour {
     public void DownTouch() {
         RaycastHit hit;
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Vector3 pos_cam = Vector3.zero;
 
         // The liana is on layer 10.
         if(Physics.Raycast(ray, out hit, 1000, 1 << 10)){
@@ -125,7 +124,6 @@ public class ShowerScript : MonoBehaviour {
     public void Curr_touch() {
         RaycastHit hit;
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Vector3 pos_cam = Vector3.zero;
 
         // Draggable objects are on layer 12. A new one is picked only when none is held, and
         // savPos lets it return on release.
