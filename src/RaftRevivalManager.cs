@@ -24,7 +24,7 @@ public class RaftRevivalManager : MonoBehaviour
         revivalPanel.SetActive(true);
         timeRemaining = countDownTime;
         countingDown = true;
-        countDownText.text = Mathf.FloorToInt(timeRemaining).ToString();
+        countDownText.text = Mathf.FloorToInt(timeRemaining + 0.999f).ToString();
     }
 
     private void Update()
